@@ -2,7 +2,7 @@ using UnityEngine;
 
 [System.Serializable]
 public class GamePlayGUI : MonoBehaviour {
-	public Helicopter_Script HelicopterScript;
+	public HelicopterControlScript HelicopterScript;
 	public Helicopter_Weapon_Script HelicopterWeaponScript;
 	private float w;
 	private float h;
@@ -38,7 +38,7 @@ public class GamePlayGUI : MonoBehaviour {
 	public Transform mTransform;
 	public GameObject gunshipheli;
 	public static GameStates gameState = GameStates.PLAY;
-	public Helicopter_Script script;
+	public HelicopterControlScript script;
 
 	public GamePlayGUI ()
 	{
@@ -114,9 +114,9 @@ public class GamePlayGUI : MonoBehaviour {
 	}
 	
 	public virtual void  OnGUI (){
-		// True when TargetObjects.length is zero, so the mission counts as complete once every
+		// True when TargetObjects.Length is zero, so the mission counts as complete once every
 		// target object is gone; this runs on every OnGUI event, not once.
-		if(HelicopterWeaponScript.No_of_Targets == (HelicopterWeaponScript.No_of_Targets - HelicopterWeaponScript.TargetObjects.length)) {
+		if(HelicopterWeaponScript.No_of_Targets == (HelicopterWeaponScript.No_of_Targets - HelicopterWeaponScript.TargetObjects.Length)) {
 			// Progress only ever moves forward: "Level" is raised to the next scene index but
 			// never lowered, and a missing key reads as 1.
 			if(PlayerPrefs.GetInt("Level", 1) < Application.loadedLevel + 1) {

@@ -1,0 +1,1 @@
+public enum GameStates { PLAY, PAUSED, FAILED, COMPLETED }
