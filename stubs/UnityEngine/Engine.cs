@@ -10,7 +10,7 @@ namespace UnityEngine
 {
 	public static class Time
 	{
-		public const float step = 0.02f;
+		const float step = 0.02f;
 		public static float timeScale = 1;
 		public static float time;
 
