@@ -213,7 +213,7 @@ namespace UnityEngine
 		}
 
 		// Calls a script's method by name whatever its access; an exception is printed, as Unity's console does.
-		public static bool Call (object target, string method, object arg = null)
+		internal static bool Call (object target, string method, object arg = null)
 		{
 			MethodInfo m = target.GetType ().GetMethod (method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 			if (m == null)
