@@ -25,11 +25,7 @@ namespace UnityEngine
 
 		public static void Destroy (Object obj)
 		{
-			Component component = obj as Component;
-			if (component != null)
-				component.gameObject.components.Remove (component);
-			else
-				Scene.objects.Remove ((GameObject)obj);
+			Scene.objects.Remove ((GameObject)obj);
 		}
 
 		public static void DontDestroyOnLoad (Object target)
