@@ -28,6 +28,10 @@ public class GunshipTests
 		Transform heli = Helicopter;
 		Game.Run ("tap 1100 684", "frames 20");
 		Assert.True (heli.rotation.y > 0.05f && heli.rotation.z < -0.01f);
+		Game.Run ("tap 640 684");
+		Quaternion turned = heli.rotation;
+		Game.Run ("frames 50");
+		Assert.Equal (turned.y, heli.rotation.y, 2);
 		float z = heli.position.z;
 		Game.Run ("tap 1216 80", "frames 10");
 		Assert.True (heli.position.z > z + 1);

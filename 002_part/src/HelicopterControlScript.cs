@@ -29,12 +29,10 @@ public class HelicopterControlScript : MonoBehaviour {
 	
 	public virtual void  FixedUpdate (){
 		RaycastHit hit= new RaycastHit();
-		// Casts from one unit below the helicopter straight down; when nothing is hit, distance
-		// stays 0, so the lift below also applies.
-		Physics.Raycast(transform.position - Vector3.up,-Vector3.up, out hit);
+		// Casts from one unit below the helicopter straight down; when nothing is hit, there is no lift.
 		// Within 30 units of the ground the helicopter is eased upward each physics step to keep
 		// it above the terrain.
-		if(hit.distance<=30)
+		if(Physics.Raycast(transform.position - Vector3.up,-Vector3.up, out hit) && hit.distance<=30)
 			transform.position = Vector3.Lerp(transform.position, transform.position + Vector3.up * 5, Time.deltaTime);
 		
 		if(Input.GetAxis("Vertical")!=0){
@@ -44,10 +42,10 @@ public class HelicopterControlScript : MonoBehaviour {
 		// The vertical slider drives forward motion along world Z, negative so pushing the slider
 		// up moves forward.
 		transform.position = Vector3.Lerp(transform.position, transform.position + Vector3.forward * VSliderValue * -10, Time.deltaTime);
-		// The quaternion x, y and z components are added as if they were angles; the horizontal
-		// slider mainly yaws, up to 350 degrees per full deflection, plus some roll.
-		to = Quaternion.Euler(transform.rotation.x + VSliderValue * -15, 
-		                      transform.rotation.y + HSliderValue * -350, transform.rotation.z +  HSliderValue * -15);
+		// The sliders' angles are added to the current ones; the horizontal slider mainly yaws, up
+		// to 350 degrees per full deflection, plus some roll.
+		to = Quaternion.Euler(transform.eulerAngles.x + VSliderValue * -15, 
+		                      transform.eulerAngles.y + HSliderValue * -350, transform.eulerAngles.z +  HSliderValue * -15);
 		// Turning is smoothed at half the frame time, so the rotation only approaches the target
 		// gradually.
 		transform.rotation = Quaternion.Lerp(transform.rotation, to, Time.deltaTime * 0.5f);
