@@ -69,7 +69,7 @@ public class FireRescueTests
 		Game.Run ("load 1");
 		string output = Game.Run ("key Escape");
 		ScoringScript timer = ScoringScript.ScoringInstance;
-		Assert.Contains ("Unity Ads asked for an ad", output);
+		Assert.Equal (1, Game.Count (output, "Unity Ads asked for an ad"));
 		Assert.False (timer.timestop);
 		Assert.True (timer.GetComponent<AudioSource> ().mute);
 		Assert.Equal (new[] { true, false, false, false }, Game.Shown ("pausemenuepaneel", "gameplay", "carmain", "carstop"));
@@ -90,6 +90,8 @@ public class FireRescueTests
 		Assert.Equal (new[] { false, true, false }, Game.Shown ("unLock4", "levelcomplete", "gameplay"));
 		Game.Run ("key Escape");
 		Assert.False (Game.Shown ("pausemenuepaneel")[0]);
+		Game.Run ("load 2", "send Canvas level1complete");
+		Assert.Equal (4, PlayerPrefs.GetInt ("LockLevel", 1));
 		Game.Run ("load MainMenue", "frames 1");
 		Assert.Equal (new[] { false, false, false, true, true }, Game.Shown (Locks));
 	}

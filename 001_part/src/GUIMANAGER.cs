@@ -4,7 +4,7 @@ using UnityEngine.SocialPlatforms;
 using UnityEngine.UI;
 
 /// <summary>
-/// One scene-persistent manager for pause, completion, unlocking, level loading and the water
+/// One manager a scene for pause, completion, unlocking, level loading and the water
 /// cannon controls.
 /// </summary>
 public class GUIMANAGER : MonoBehaviour {
@@ -51,8 +51,10 @@ public class GUIMANAGER : MonoBehaviour {
 
 	void Awake(){
 		
-		// The last instance to wake becomes Instance and survives scene loads; other scripts reach
-		// the panels through it.
+		// The last instance to wake replaces the one kept from the scene before and becomes
+		// Instance; other scripts reach the panels through it.
+		if (instance != null)
+			Destroy (instance.gameObject);
 		instance =this;
 		DontDestroyOnLoad (this);
 	}
@@ -104,6 +106,7 @@ public class GUIMANAGER : MonoBehaviour {
 
 			} else if (Input.GetKeyDown (KeyCode.Escape) && isPaused == true) {
 				isPaused = false;
+				resume ();
 
 			}
 
@@ -200,36 +203,36 @@ public class GUIMANAGER : MonoBehaviour {
 		carstop.SetActive(false);
 
 		ScoringScript.ScoringInstance.GetComponent<AudioSource>().mute=true;
-		// Completing scene N stores N as LockLevel and hides lock N right away, matching the
+		// Completing scene N raises LockLevel to N and hides lock N right away, matching the
 		// thresholds read in Start.
 		if (Application.loadedLevel==2)
 		
 			{
-			PlayerPrefs.SetInt("LockLevel",2);
+			PlayerPrefs.SetInt("LockLevel",Mathf.Max(2,PlayerPrefs.GetInt("LockLevel",1)));
 			GUIMANAGER.Instance.unLock2.SetActive(false);
 		}
 		if (Application.loadedLevel==3)
 			
 		{
-			PlayerPrefs.SetInt("LockLevel",3);
+			PlayerPrefs.SetInt("LockLevel",Mathf.Max(3,PlayerPrefs.GetInt("LockLevel",1)));
 			GUIMANAGER.Instance.unLock3.SetActive(false);
 		}
 		if (Application.loadedLevel==4)
 			
 		{
-			PlayerPrefs.SetInt("LockLevel",4);
+			PlayerPrefs.SetInt("LockLevel",Mathf.Max(4,PlayerPrefs.GetInt("LockLevel",1)));
 			GUIMANAGER.Instance.unLock4.SetActive(false);
 		}
 		if (Application.loadedLevel==5)
 			
 		{
-			PlayerPrefs.SetInt("LockLevel",5);
+			PlayerPrefs.SetInt("LockLevel",Mathf.Max(5,PlayerPrefs.GetInt("LockLevel",1)));
 			GUIMANAGER.Instance.unLock5.SetActive(false);
 		}	
 		if (Application.loadedLevel==6)
 			
 		{
-			PlayerPrefs.SetInt("LockLevel",6);
+			PlayerPrefs.SetInt("LockLevel",Mathf.Max(6,PlayerPrefs.GetInt("LockLevel",1)));
 			GUIMANAGER.Instance.unLock6.SetActive(false);
 		}
 	}

@@ -14,14 +14,14 @@ public class Gameoversha : MonoBehaviour {
 	void Update () {
 
 		// While the flag is set the panel moves down 10 units each frame; once y reaches 0 or
-		// below it snaps to the origin.
+		// below it snaps to the origin and the flag is cleared.
 		if (AssemblyCSharp.StaticClass.gameovershashka == true) {//down
 			RectTransform rectT = gameovershah.GetComponent<RectTransform>();
 			rectT.localPosition -= new Vector3 (0, 10, 0);
 
 
 			if (gameovershah.GetComponent<RectTransform> ().localPosition.y <= 0) {
-				StaticClass.levelcomplete=false;
+				StaticClass.gameovershashka=false;
 				gameovershah.GetComponent<RectTransform>().localPosition = new Vector3(0,0,0);
 			}
 

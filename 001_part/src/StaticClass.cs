@@ -6,6 +6,5 @@ namespace AssemblyCSharp
 	public class StaticClass
 	{
 		public static bool gameovershashka;
-		public static bool levelcomplete;
 	}
 }
