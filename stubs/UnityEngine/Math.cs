@@ -83,6 +83,21 @@ namespace UnityEngine
 			return Axis (0, 1, 0, y) * Axis (1, 0, 0, x) * Axis (0, 0, 1, z);
 		}
 
+		// In degrees: the angles that Euler turns back into this rotation.
+		public Vector3 eulerAngles {
+			get {
+				return new Vector3 (
+					Degrees (Math.Asin (Math.Clamp (2 * (w * x - y * z), -1.0, 1.0))),
+					Degrees (Math.Atan2 (2 * (w * y + x * z), 1 - 2 * (x * x + y * y))),
+					Degrees (Math.Atan2 (2 * (w * z + x * y), 1 - 2 * (x * x + z * z))));
+			}
+		}
+
+		static float Degrees (double radians)
+		{
+			return (float)(radians * 180 / Math.PI);
+		}
+
 		static Quaternion Axis (float ax, float ay, float az, float degrees)
 		{
 			double half = degrees * Math.PI / 360;

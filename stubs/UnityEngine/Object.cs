@@ -1,6 +1,5 @@
 // Stand-in for the Unity engine, which is not rebuilt: objects, components and scripts, with the members these
 // scripts call.
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -151,20 +150,8 @@ namespace UnityEngine
 			set { position = value; }
 		}
 
-		// In degrees: the angles that Quaternion.Euler turns back into this rotation.
 		public Vector3 eulerAngles {
-			get {
-				Quaternion q = rotation;
-				return new Vector3 (
-					Degrees (Math.Asin (Math.Clamp (2 * (q.w * q.x - q.y * q.z), -1.0, 1.0))),
-					Degrees (Math.Atan2 (2 * (q.w * q.y + q.x * q.z), 1 - 2 * (q.x * q.x + q.y * q.y))),
-					Degrees (Math.Atan2 (2 * (q.w * q.z + q.x * q.y), 1 - 2 * (q.x * q.x + q.z * q.z))));
-			}
-		}
-
-		static float Degrees (double radians)
-		{
-			return (float)(radians * 180 / Math.PI);
+			get { return rotation.eulerAngles; }
 		}
 
 		public void Rotate (Vector3 eulers)
