@@ -31,7 +31,7 @@ public class GamePlayGUI : MonoBehaviour {
 	private bool MissionCompleted;
 	private float MissionCmpltTimer;
 	private float TapTimer;
-	private float TapTimerDelay;
+	private float TapTimerDelay = 0.4f;
 	private int HelicopterRank;
 	public GameObject ExplosionPrefab;
 	public GameObject ExplosionPrefab1;
@@ -39,11 +39,6 @@ public class GamePlayGUI : MonoBehaviour {
 	public GameObject gunshipheli;
 	public static GameStates gameState = GameStates.PLAY;
 	public HelicopterControlScript script;
-
-	public GamePlayGUI ()
-	{
-		TapTimerDelay = 0.4f;
-	}
 
 	public virtual void  Start (){
 		Screen.sleepTimeout = SleepTimeout.NeverSleep;
@@ -53,7 +48,7 @@ public class GamePlayGUI : MonoBehaviour {
 		gameState = GameStates.PLAY;
 		// Rank is read per selected helicopter; only rank 2 gets the missile and air-strike
 		// buttons.
-		HelicopterRank = System.Convert.ToInt32(AppLevelData.HelicoptersRank[AppLevelData.PlayerHelicopter]);
+		HelicopterRank = AppLevelData.HelicoptersRank[AppLevelData.PlayerHelicopter];
 		// Button sizes use screen width for both sides so they stay square; on a 1280 wide screen
 		// the missile button is 128x128 with its top 179 px above the bottom edge.
 		MissileBtnRect = new Rect(w * 0.61f,h - w * 0.14f,w * 0.1f,w * 0.1f);
