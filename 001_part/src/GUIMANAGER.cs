@@ -27,7 +27,7 @@ public class GUIMANAGER : MonoBehaviour {
 	public Slider FireSlider;
 	public float TimingForWater;
 
-	private bool gameov4 = true;
+	private bool firstCompletion = true;
 	public GameObject unLock2;
 	public GameObject unLock3;
 	public GameObject unLock4;
@@ -185,11 +185,10 @@ public class GUIMANAGER : MonoBehaviour {
 
 		GUIMANAGER.Instance.isPaused = true;
         levelcg=false;
-		// gameov4 limits the ad and the Minutes change to the first completion this component
-		// handles.
-		if (gameov4)
+		// Only the first completion this component handles shows the ad and changes Minutes.
+		if (firstCompletion)
 		{
-			gameov4=false;
+			firstCompletion=false;
 
 		
 			Debug.Log ("ad is coming");

@@ -28,7 +28,7 @@ public class HelicopterControlScript : MonoBehaviour {
 	}
 	
 	public virtual void  FixedUpdate (){
-		RaycastHit hit= new RaycastHit();
+		RaycastHit hit;
 		// Casts from one unit below the helicopter straight down; when nothing is hit, there is no lift.
 		// Within 30 units of the ground the helicopter is eased upward each physics step to keep
 		// it above the terrain.
